@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using UHF_Reader.Public;
+using UHF_Reader.Rfid;
 using System.Threading;
 
 namespace UHF_Reader
@@ -29,7 +29,7 @@ namespace UHF_Reader
         {
             ///获取功率
             byte[] power = new byte[1];                                //存放功率值
-            if(PublicFunction.GetPower(power))                        //获取功率
+            if(Reader.GetPower(ref power[0]))                        //获取功率
             {
                 TbPower.Text = System.Convert.ToString(power[0]);
 	            // TrackBar.Value throws ArgumentOutOfRangeException if the device reports a value
@@ -51,7 +51,7 @@ namespace UHF_Reader
             byte[] RFC_Count = new byte[1];          //通道数量
             byte[] hop = new byte[1];                //是否采用随机跳频
 
-            if(PublicFunction.GetFrequency(band,paramFreOrChl,RFC_ST,RFC_Count,RFC_STP,hop))   //获取频率参数
+            if(Reader.GetFrequency(band,paramFreOrChl,RFC_ST,RFC_Count,RFC_STP,hop))   //获取频率参数
             {
                 int iFreMainZ = 0;
                 int iFreSubZ = 0;
@@ -122,14 +122,14 @@ namespace UHF_Reader
             // mirrors the trackbar.
             byte btPower = (byte)trackBarPower.Value;
 
-            if (PublicFunction.SetPower(btPower))                        //设置功率
+            if (Reader.SetPower(btPower))                        //设置功率
             {
                 AddTxt("设置功率成功");
 
                 // Pause so the device applies the new power before it is read back.
                 Thread.Sleep(200);
 
-                if (PublicFunction.GetPower(power))                        //获取功率
+                if (Reader.GetPower(ref power[0]))                        //获取功率
                 {
                     TbPower.Text = System.Convert.ToString(power[0]);
 	                // The slider shows the value read back from the device, not the value
@@ -183,7 +183,7 @@ namespace UHF_Reader
                 case 8: RF_Band = 0x04; RF_STP = 0x01; RF_Count = 0x09; Param1 = 0x04; RF_ST[0] = 0x72; RF_ST[1] = 0x20; break;
             }
 
-            if (PublicFunction.SetFrequency((byte)RF_Band,(byte)RF_STP,RF_ST,(byte)RF_Count,(byte)Param1,(byte)hop))    //设置频率
+            if (Reader.SetFrequency((byte)RF_Band,(byte)RF_STP,RF_ST,(byte)RF_Count,(byte)Param1,(byte)hop))    //设置频率
             {
                 AddTxt("设置频率成功");
 
@@ -191,7 +191,7 @@ namespace UHF_Reader
 
                 // RF_ST is reused as the output buffer here, so the start bytes just sent are
                 // overwritten by the device's answer.
-                if (PublicFunction.GetFrequency(band,paramFreOrChl,RF_ST,RFC_Count,RFC_STP,hop_q))
+                if (Reader.GetFrequency(band,paramFreOrChl,RF_ST,RFC_Count,RFC_STP,hop_q))
                 {
                     int iFreMainZ = 0;
                     int iFreSubZ = 0;
