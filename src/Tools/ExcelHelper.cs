@@ -158,6 +158,8 @@ namespace UHF_Reader.Tools
                     }
                     else
                     {
+                        for (int i = 0; i < cellCount; ++i)
+                            data.Columns.Add();
                         startRow = sheet.FirstRowNum;
                     }
 
