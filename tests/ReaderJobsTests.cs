@@ -134,7 +134,7 @@ namespace UHF_Reader.Tests
         }
 
         [Fact]
-        public void ReaderCallsFailWhenRefusedOrNotConnected()
+        public void ReaderCallsFailWhenRefusedSilentOrNotConnected()
         {
             Byte power = 0;
             Assert.True(Reader.Connect(StandIn.Serial));
@@ -143,6 +143,12 @@ namespace UHF_Reader.Tests
             Assert.Equal(20, power);
             Reader.Disconnect();
             Assert.False(Reader.GetPower(ref power));
+
+            // A silent HID device times out instead of blocking.
+            standIn.Signal("STOP");
+            Assert.False(Reader.Connect(StandIn.Hid));
+            standIn.Signal("CONT");
+            Assert.False(Reader.IsConnected);
         }
 
         [Fact]
