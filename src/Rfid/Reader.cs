@@ -130,7 +130,7 @@ namespace UHF_Reader.Rfid
 
         /// <summary>
         /// stepSel 0 means 50 kHz sub-steps, else 125 kHz; start holds whole MHz (start[0] * 8 +
-        /// start[1] >> 5) and sub-steps (start[1] &amp; 0x1F); count is the number of channels, step
+        /// (start[1] >> 5)) and sub-steps (start[1] &amp; 0x1F); count is the number of channels, step
         /// their spacing in sub-steps; hop 0 is random, 1 ascending, 2 descending.
         /// </summary>
         public static bool GetFrequency(Byte[] band, Byte[] stepSel, Byte[] start, Byte[] count, Byte[] step, Byte[] hop)
