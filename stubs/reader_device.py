@@ -158,8 +158,8 @@ class Link:
             status, data = BAD_BCC, []
         else:
             status, data = self.state.handle(cmd, frame[4:-1])
-        body = [cmd, 0, 0, status] + list(data)
-        body[1], body[2] = (len(data) + 1) >> 8, (len(data) + 1) & 0xFF
+        length = len(data) + 1
+        body = [cmd, length >> 8, length & 0xFF, status] + list(data)
         out = bytes([HEAD] + body + [bcc(body)])
         if self.hid:
             out += bytes(-len(out) % REPORT)
