@@ -30,9 +30,9 @@ def bcc(data):
 
 
 class ReaderState:
-    def __init__(self, image):
+    def __init__(self, image, power):
         self.image = image
-        self.power = 20
+        self.power = power
         self.freq = [4, 1, 112, 198, 51, 4, 0]
         self.beep = 1
         self.saved = self.settings()
@@ -176,8 +176,9 @@ def main():
     parser.add_argument("--serial", default="/dev/ttyUSB0")
     parser.add_argument("--hid", default="/dev/hidraw0")
     parser.add_argument("--image", default="received.bin", help="file the firmware image is written to")
+    parser.add_argument("--power", type=int, default=20, help="power the reader reports at start")
     args = parser.parse_args()
-    state = ReaderState(args.image)
+    state = ReaderState(args.image, args.power)
     links = [Link(args.serial, False, state), Link(args.hid, True, state)]
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     print("reader ready on %s and %s" % (args.serial, args.hid), flush=True)

@@ -25,7 +25,7 @@ namespace UHF_Reader.Tests
         private readonly Process process;
         private readonly List<string> lines = new List<string>();
 
-        public StandIn()
+        public StandIn(int power = 20)
         {
             ConfigTools.CreateXML();
             string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -33,8 +33,8 @@ namespace UHF_Reader.Tests
             {
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
-            ProcessStartInfo start = new ProcessStartInfo("python3", string.Format("-u \"{0}\" --serial {1} --hid {2} --image \"{3}\"",
-                Path.Combine(root, "stubs", "reader_device.py"), Serial, Hid, Image));
+            ProcessStartInfo start = new ProcessStartInfo("python3", string.Format("-u \"{0}\" --serial {1} --hid {2} --image \"{3}\" --power {4}",
+                Path.Combine(root, "stubs", "reader_device.py"), Serial, Hid, Image, power));
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             process = Process.Start(start);
