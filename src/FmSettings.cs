@@ -27,9 +27,9 @@ namespace UHF_Reader
             if (Rfid.Reader.GetPower(ref btAntPower) == true)
             {
                 TbPower.Text = Convert.ToString(btAntPower);
-                // The reported power must lie in the track bar's 5 to 30 range; assigning a value
-                // outside it throws.
-                trackBarPower.Value = btAntPower;
+                // A reported power outside the track bar's 5 to 30 range puts the bar at the
+                // nearer end; TbPower still shows the reported value.
+                trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)btAntPower));
                 AddToShow(Resources.Resource1.txtReadPowerSucceed+ btAntPower.ToString() + " dBm");
             }
             else
@@ -130,7 +130,7 @@ namespace UHF_Reader
                 if (Rfid.Reader.GetPower(ref btAntPower) == true)
                 {
                     TbPower.Text = Convert.ToString(btAntPower);
-                    trackBarPower.Value = btAntPower;
+                    trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)btAntPower));
                     AddToShow(Resources.Resource1.txtReadPowerSucceed + btAntPower.ToString() + " dBm");
                 }
                 else
@@ -150,11 +150,15 @@ namespace UHF_Reader
         /// </summary>
         private void BtSetFre_Click(object sender, EventArgs e)
         {
-            // With no band selected the index is -1, no case matches and the initial values below
-            // are sent.
             int band = CbFre.SelectedIndex;
             // The CbHop item order is the hopping code sent to the reader.
             Byte hopping = (Byte)CbHop.SelectedIndex;
+            // With no band or no hopping order selected nothing is sent.
+            if (band < 0 || CbHop.SelectedIndex < 0)
+            {
+                AddToShow(Resources.Resource1.txtSetFrequencyFail);
+                return;
+            }
             
             Byte cBand = 4;
             Byte[] MaxFre = new Byte[2];

@@ -126,7 +126,7 @@ namespace UHF_Reader
             PbBar add = new PbBar(UpdateProgressBarByStep);
             AddShow show = new AddShow(AddTxt);
 
-            FileStream fsRead = new FileStream(path, FileMode.Open);
+            FileStream fsRead = new FileStream(path, FileMode.Open, FileAccess.Read);
             BinaryReader fread = new BinaryReader(fsRead);
             byte[] FileLen = new byte[4];
             // The length goes out as 4 big-endian bytes. For example, 70000 (0x00011170) is sent

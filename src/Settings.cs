@@ -32,9 +32,8 @@ namespace UHF_Reader
             if(Reader.GetPower(ref power[0]))                        //获取功率
             {
                 TbPower.Text = System.Convert.ToString(power[0]);
-	            // TrackBar.Value throws ArgumentOutOfRangeException if the device reports a value
-	            // outside 5..30.
-	            trackBarPower.Value = power[0];
+	            // A value outside 5..30 puts the slider at the nearer end; TbPower keeps the value read.
+	            trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)power[0]));
                 AddTxt("读取功率成功, 功率为："+power[0] +"dBm");
             }
             else
@@ -134,7 +133,7 @@ namespace UHF_Reader
                     TbPower.Text = System.Convert.ToString(power[0]);
 	                // The slider shows the value read back from the device, not the value
 	                // requested.
-	                trackBarPower.Value = power[0];
+	                trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)power[0]));
                     AddTxt("读取功率成功, 功率为："+power[0] +"dBm");
                 }
                 else
@@ -154,6 +153,12 @@ namespace UHF_Reader
             // The hop order is sent as the list index: 0 Random, 1 Ascending, 2 Descending. This
             // matches how Settings_Load maps the read value back.
             byte hop = (byte)CbHop.SelectedIndex;
+            // With no band or no hop order selected nothing is sent.
+            if (index < 0 || CbHop.SelectedIndex < 0)
+            {
+                AddTxt("设置频率失败");
+                return;
+            }
             byte RF_Band = 4;
             byte[] RF_ST = new byte[2];
 	        byte RF_STP = 1;

@@ -11,7 +11,7 @@ namespace UHF_Reader.Tests
 {
     public class ReaderJobsTests : IDisposable
     {
-        private readonly StandIn standIn = new StandIn();
+        private StandIn standIn = new StandIn();
 
         public void Dispose()
         {
@@ -63,6 +63,16 @@ namespace UHF_Reader.Tests
                 Assert.Equal("Random", Ui.Get<ComboBox>(settings, "CbHop").Text);
                 Assert.EndsWith(Resource1.txtReadFrequencySucceed + "902.750 - 927.750 MHz\r\n", Ui.Get<TextBox>(settings, "TbShow").Text);
             }
+
+            // A power beyond the track bar's range still opens the window.
+            standIn.Dispose();
+            standIn = new StandIn(33);
+            using (FmSettings settings = OpenSettings())
+            {
+                Assert.Equal("33", Ui.Get<TextBox>(settings, "TbPower").Text);
+                Assert.Equal(30, Ui.Get<TrackBar>(settings, "trackBarPower").Value);
+                Assert.EndsWith(Resource1.txtReadFrequencySucceed + "902.750 - 927.750 MHz\r\n", Ui.Get<TextBox>(settings, "TbShow").Text);
+            }
         }
 
         [Fact]
@@ -81,8 +91,16 @@ namespace UHF_Reader.Tests
         [Fact]
         public void SetFrequencySendsTheBandRowAndHoppingAndReadsTheRangeBack()
         {
-            using (FmSettings settings = OpenSettings())
+            // Band code 3 is no row of the list, so the window opens with no band selected.
+            Assert.True(Reader.Connect(StandIn.Serial));
+            Assert.True(Reader.SetFrequency(3, 0, new Byte[2], 0, 0, 0));
+            using (FmSettings settings = Ui.Show<FmSettings>())
             {
+                Assert.Equal(-1, Ui.Get<ComboBox>(settings, "CbFre").SelectedIndex);
+                Ui.Click(settings, "btnSetFre");
+                Assert.False(standIn.Printed("frequency set: [4"));
+                Assert.EndsWith(Resource1.txtSetFrequencyFail + "\r\n", Ui.Get<TextBox>(settings, "TbShow").Text);
+
                 Ui.Get<ComboBox>(settings, "CbFre").SelectedIndex = 5;
                 Ui.Get<ComboBox>(settings, "CbHop").SelectedIndex = 1;
                 Ui.Click(settings, "btnSetFre");
@@ -115,6 +133,8 @@ namespace UHF_Reader.Tests
             new Random(7).NextBytes(image);
             string bin = Path.Combine(Path.GetTempPath(), "firmware-test.bin");
             File.WriteAllBytes(bin, image);
+            // The image is also open for reading elsewhere, which the update must allow.
+            using (new FileStream(bin, FileMode.Open, FileAccess.Read, FileShare.Read))
             using (FmUpdate update = Ui.Show<FmUpdate>())
             {
                 TextBox log = Ui.Get<TextBox>(update, "tbShow");
