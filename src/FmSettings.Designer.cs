@@ -102,7 +102,7 @@ namespace UHF_Reader
             this.TbPower.ReadOnly = true;
             this.TbPower.Size = new System.Drawing.Size(75, 21);
             this.TbPower.TabIndex = 18;
-            this.TbPower.Text = "10";
+            this.TbPower.Text = "5";
             // 
             // btnSetPower
             // 

@@ -75,9 +75,9 @@ namespace UHF_Reader
                 // giving 927.750.
                 int_curFreM = int_MaxFre + (int_MinFre + int_Space) / 1000;
                 int_curFreK = (int_MinFre + int_Space) % 1000;
-                // The kHz parts are printed without zero padding, so the range matches below rely
-                // on this exact text.
-                String strFre = int_MaxFre.ToString() + "." + int_MinFre.ToString() + " - " + int_curFreM.ToString() + "." + int_curFreK.ToString() + " MHz";
+                // The kHz parts are padded to three digits, and the range matches below rely on
+                // this exact text.
+                String strFre = int_MaxFre.ToString() + "." + int_MinFre.ToString("000") + " - " + int_curFreM.ToString() + "." + int_curFreK.ToString("000") + " MHz";
                 AddToShow(Resources.Resource1.txtReadFrequencySucceed + strFre);
                 
                 // Codes 0 and 1 map to the first two CbHop items and any other code to the last;
@@ -107,6 +107,8 @@ namespace UHF_Reader
                     CbFre.SelectedIndex = 6;
                 else if (strFre == "915.750 - 927.750 MHz")
                     CbFre.SelectedIndex = 7;
+                else if (strFre == "913.000 - 917.000 MHz")
+                    CbFre.SelectedIndex = 8;
             }
             else
             {
@@ -285,7 +287,7 @@ namespace UHF_Reader
                     }
                     int_curFreM = int_MaxFre + (int_MinFre + int_Space) / 1000;
                     int_curFreK = (int_MinFre + int_Space) % 1000;
-                    String strFre = int_MaxFre.ToString() + "." + int_MinFre.ToString() + " - " + int_curFreM.ToString() + "." + int_curFreK.ToString() + " MHz";
+                    String strFre = int_MaxFre.ToString() + "." + int_MinFre.ToString("000") + " - " + int_curFreM.ToString() + "." + int_curFreK.ToString("000") + " MHz";
                     AddToShow(Resources.Resource1.txtReadFrequencySucceed + strFre);
                 }
                 else

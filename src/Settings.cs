@@ -81,9 +81,9 @@ namespace UHF_Reader
                 // kHz past 1000 carry into the MHz part, so the start and end share one MHz base.
                 iFreMainZ_Max =iFreMainZ + (iFreSubZ + iFreSubZ_Max) / 1000;
                 iFreSubZ_Max = (iFreSubZ + iFreSubZ_Max) % 1000;
-                // The kHz part is not zero-padded, so 50 kHz prints as ".50". The band strings
+                // The kHz part is zero-padded, so 50 kHz prints as ".050". The band strings
                 // below must match this exact text.
-                RF_Band = iFreMainZ + "." + iFreSubZ + " - " + iFreMainZ_Max+ "." + iFreSubZ_Max + " MHz";
+                RF_Band = iFreMainZ + "." + iFreSubZ.ToString("000") + " - " + iFreMainZ_Max+ "." + iFreSubZ_Max.ToString("000") + " MHz";
 
 
                 AddTxt("读取频率成功, \r\n频率为："+RF_Band );
@@ -104,6 +104,7 @@ namespace UHF_Reader
                     else if (RF_Band == "917.300 - 920.900 MHz") CbFre.SelectedIndex = 5;
                     else if (RF_Band == "902.750 - 906.750 MHz") CbFre.SelectedIndex = 6;
                     else if (RF_Band == "915.750 - 927.750 MHz") CbFre.SelectedIndex = 7;
+                    else if (RF_Band == "913.000 - 917.000 MHz") CbFre.SelectedIndex = 8;
                 }
             }
             else
@@ -218,7 +219,7 @@ namespace UHF_Reader
                     }
                     iFreMainZ_Max =iFreMainZ + (iFreSubZ + iFreSubZ_Max) / 1000;
                     iFreSubZ_Max = (iFreSubZ + iFreSubZ_Max) % 1000;
-                    RF_Bands = iFreMainZ + "." + iFreSubZ + " - " + iFreMainZ_Max+ "." + iFreSubZ_Max + " MHz";
+                    RF_Bands = iFreMainZ + "." + iFreSubZ.ToString("000") + " - " + iFreMainZ_Max+ "." + iFreSubZ_Max.ToString("000") + " MHz";
 
 
                     AddTxt("读取频率成功, \r\n频率为：" + RF_Bands); 
@@ -331,7 +332,7 @@ namespace UHF_Reader
             this.TbPower.ReadOnly = true;
             this.TbPower.Size = new System.Drawing.Size(75, 21);
             this.TbPower.TabIndex = 18;
-            this.TbPower.Text = "10";
+            this.TbPower.Text = "5";
             // 
             // BtSetPower
             // 

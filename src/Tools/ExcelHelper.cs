@@ -9,7 +9,7 @@ namespace UHF_Reader.Tools
 {
     /// <summary>
     /// Reads or writes the one workbook file named at construction; the stream a call opens stays
-    /// open until Dispose.
+    /// open until the next call or Dispose.
     /// </summary>
     class ExcelHelper : IDisposable
     {
@@ -41,6 +41,7 @@ namespace UHF_Reader.Tools
 
             // FileMode.Create creates or truncates the file before the extension is checked, so a
             // -1 return can still leave an empty file.
+            if (fs != null) fs.Close();
             fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite);
             // The .xlsx test comes first because an .xlsx name also contains .xls; a name starting
             // with the extension gives index 0 and matches neither.
@@ -112,6 +113,7 @@ namespace UHF_Reader.Tools
             {
                 // With neither extension, workbook keeps its earlier value or stays null, and a
                 // null leads to the catch returning null.
+                if (fs != null) fs.Close();
                 fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 if (fileName.IndexOf(".xlsx") > 0) // 2007版本
                     workbook = new XSSFWorkbook(fs);
