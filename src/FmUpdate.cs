@@ -77,7 +77,7 @@ namespace UHF_Reader
             //根据文件大小初始化进度条
             int len = 0;
 
-            FileInfo finfo = new FileInfo(tbBin.Text);
+            FileInfo finfo = new FileInfo(path);
             len = (int)finfo.Length;
             // The progress steps add up to count*1024 + left, which is the file length, so Value
             // ends exactly at Maximum.

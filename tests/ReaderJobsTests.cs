@@ -141,7 +141,8 @@ namespace UHF_Reader.Tests
                 Ui.Get<RadioButton>(update, "rbnHID").Checked = hid;
                 Ui.Click(update, "btnRefresh");
                 Ui.Get<ComboBox>(update, "cbBoxDevices").SelectedItem = port;
-                Ui.Get<TextBox>(update, "tbBin").Text = bin;
+                // A trailing space, as a pasted path may have, is trimmed.
+                Ui.Get<TextBox>(update, "tbBin").Text = bin + " ";
                 Ui.Click(update, "btnUpdate");
                 Ui.WaitFor(() => log.Text.Contains(Resource1.txtUpdateSucceed) || log.Text.Contains(Resource1.txtFail));
 
