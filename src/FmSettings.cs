@@ -29,7 +29,7 @@ namespace UHF_Reader
                 TbPower.Text = Convert.ToString(btAntPower);
                 // A reported power outside the track bar's 5 to 30 range puts the bar at the
                 // nearer end; TbPower still shows the reported value.
-                trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)btAntPower));
+                trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, btAntPower));
                 AddToShow(Resources.Resource1.txtReadPowerSucceed+ btAntPower.ToString() + " dBm");
             }
             else
@@ -41,43 +41,43 @@ namespace UHF_Reader
 
             //获取频率范围
             Byte[] Band = new Byte[1];
-            // MaxFre carries two bytes: the first times 8 plus the top three bits of the second
+            // StartFre carries two bytes: the first times 8 plus the top three bits of the second
             // give whole MHz, and the low five bits count kHz steps.
-            Byte[] MaxFre = new Byte[2];
-            Byte[] MinFre = new Byte[1];
-            Byte[] Space = new Byte[1];
+            Byte[] StartFre = new Byte[2];
+            Byte[] StepUnit = new Byte[1];
             Byte[] Cnt = new Byte[1];
+            Byte[] Space = new Byte[1];
             Byte[] cHoppingMode = new Byte[1];
-            if (Rfid.Reader.GetFrequency(Band, MinFre, MaxFre, Space, Cnt, cHoppingMode) == true)
+            if (Rfid.Reader.GetFrequency(Band, StepUnit, StartFre, Cnt, Space, cHoppingMode) == true)
             {
-                int int_MaxFre = 0;
-                int int_MinFre = 0;
-                int int_Space = 0;
-                int int_curFreM = 0;
-                int int_curFreK = 0;
+                int int_StartFreM = 0;
+                int int_StartFreK = 0;
+                int int_Span = 0;
+                int int_EndFreM = 0;
+                int int_EndFreK = 0;
                 // Example: bytes 112 and 198 give 112 * 8 + 6 = 902 MHz, and 198 & 0x1F = 6 steps
                 // of 125 kHz give 750, so the range starts at 902.750.
-                int_MaxFre = MaxFre[0] * 8 + (MaxFre[1] >> 5);
-                // MinFre 0 selects 50 kHz steps, any other value 125 kHz.
-                if (MinFre[0] == 0)
+                int_StartFreM = StartFre[0] * 8 + (StartFre[1] >> 5);
+                // StepUnit 0 selects 50 kHz steps, any other value 125 kHz.
+                if (StepUnit[0] == 0)
                 {
-                    int_MinFre = 50 * (MaxFre[1] & 0x1F);
-                    int_Space = 50 * Cnt[0] * (Space[0] - 1);
+                    int_StartFreK = 50 * (StartFre[1] & 0x1F);
+                    int_Span = 50 * Space[0] * (Cnt[0] - 1);
                 }
                 else
                 {
-                    int_MinFre = 125 * (MaxFre[1] & 0x1F);
-                    // The span is step * Cnt * (Space - 1); with Space 51 and Cnt 4 at 125 kHz
+                    int_StartFreK = 125 * (StartFre[1] & 0x1F);
+                    // The span is unit * Space * (Cnt - 1); with Cnt 51 and Space 4 at 125 kHz
                     // that is 25000 kHz.
-                    int_Space = 125 * Cnt[0] * (Space[0] - 1);
+                    int_Span = 125 * Space[0] * (Cnt[0] - 1);
                 }
                 // Carries whole MHz out of the kHz sum: 750 + 25000 adds 25 MHz and leaves 750,
                 // giving 927.750.
-                int_curFreM = int_MaxFre + (int_MinFre + int_Space) / 1000;
-                int_curFreK = (int_MinFre + int_Space) % 1000;
+                int_EndFreM = int_StartFreM + (int_StartFreK + int_Span) / 1000;
+                int_EndFreK = (int_StartFreK + int_Span) % 1000;
                 // The kHz parts are padded to three digits, and the range matches below rely on
                 // this exact text.
-                String strFre = int_MaxFre.ToString() + "." + int_MinFre.ToString("000") + " - " + int_curFreM.ToString() + "." + int_curFreK.ToString("000") + " MHz";
+                String strFre = int_StartFreM.ToString() + "." + int_StartFreK.ToString("000") + " - " + int_EndFreM.ToString() + "." + int_EndFreK.ToString("000") + " MHz";
                 AddToShow(Resources.Resource1.txtReadFrequencySucceed + strFre);
                 
                 // Codes 0 and 1 map to the first two CbHop items and any other code to the last;
@@ -132,7 +132,7 @@ namespace UHF_Reader
                 if (Rfid.Reader.GetPower(ref btAntPower) == true)
                 {
                     TbPower.Text = Convert.ToString(btAntPower);
-                    trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)btAntPower));
+                    trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, btAntPower));
                     AddToShow(Resources.Resource1.txtReadPowerSucceed + btAntPower.ToString() + " dBm");
                 }
                 else
@@ -163,15 +163,15 @@ namespace UHF_Reader
             }
             
             Byte cBand = 4;
-            Byte[] MaxFre = new Byte[2];
-            Byte MinFre = 1;
-            Byte Space = 21;
-            Byte Cnt = 2;
+            Byte[] StartFre = new Byte[2];
+            Byte StepUnit = 1;
+            Byte Cnt = 21;
+            Byte Space = 2;
             Byte[] curBand = new Byte[1];
-            Byte[] curMaxFre1 = new Byte[1];
-            Byte[] curMaxFre2 = new Byte[1];
-            Byte[] curSpace = new Byte[1];
+            Byte[] curStepUnit = new Byte[1];
             Byte[] curCnt = new Byte[1];
+            Byte[] curSpace = new Byte[1];
+            Byte[] curHopping = new Byte[1];
 
             switch (band)
             {
@@ -180,114 +180,114 @@ namespace UHF_Reader
                     // Bands with their own code send zeros in every range field; only code 4
                     // carries an explicit range.
                     cBand = 0x00;
-                    MinFre = 0;
-                    Space = 0;
+                    StepUnit = 0;
                     Cnt = 0;
-                    MaxFre[0] = 0;
-                    MaxFre[1] = 0;
+                    Space = 0;
+                    StartFre[0] = 0;
+                    StartFre[1] = 0;
                     break;
                 //China 840-845 MHz
                 case 0x1:
                     cBand = 0x01;
-                    MinFre = 0;
-                    Space = 0;
+                    StepUnit = 0;
                     Cnt = 0;
-                    MaxFre[0] = 0;
-                    MaxFre[1] = 0;
+                    Space = 0;
+                    StartFre[0] = 0;
+                    StartFre[1] = 0;
                     break;
                 //Europe band
                 case 0x2:
                     cBand = 0x02;
-                    MinFre = 0;
-                    Space = 0;
+                    StepUnit = 0;
                     Cnt = 0;
-                    MaxFre[0] = 0;
-                    MaxFre[1] = 0;
+                    Space = 0;
+                    StartFre[0] = 0;
+                    StartFre[1] = 0;
                     break;
                 //902.750 - 927.750 MHz
                 case 0x3:
                     // These bytes decode as in Settings_Load: 902 MHz plus 6 steps of 125 kHz,
                     // spanning 125 * 4 * 50 = 25000 kHz.
                     cBand = 0x04;
-                    MinFre = 1;
-                    Space = 51;
-                    Cnt = 4;
-                    MaxFre[0] = 112;
-                    MaxFre[1] = 198;
+                    StepUnit = 1;
+                    Cnt = 51;
+                    Space = 4;
+                    StartFre[0] = 112;
+                    StartFre[1] = 198;
                     break;
                 // 922.750 - 927.750 MHz
                 case 0x04:
                     cBand = 0x04;
-                    MinFre = 1;
-                    Space = 11;
-                    Cnt = 4;
-                    MaxFre[0] = 115;
-                    MaxFre[1] = 70;
+                    StepUnit = 1;
+                    Cnt = 11;
+                    Space = 4;
+                    StartFre[0] = 115;
+                    StartFre[1] = 70;
                     break;
                 // 917.300 - 920.900 MHz
                 case 0x05:
                     cBand = 0x04;
-                    MinFre = 0;
-                    Space = 7;
-                    Cnt = 12;
-                    MaxFre[0] = 114;
-                    MaxFre[1] = 166;
+                    StepUnit = 0;
+                    Cnt = 7;
+                    Space = 12;
+                    StartFre[0] = 114;
+                    StartFre[1] = 166;
                     break;
                 //902.750 - 906.750 MHz
                 case 0x06:
                     cBand = 0x04;
-                    MinFre = 1;
-                    Space = 9;
-                    Cnt = 4;
-                    MaxFre[0] = 112;
-                    MaxFre[1] = 198;
+                    StepUnit = 1;
+                    Cnt = 9;
+                    Space = 4;
+                    StartFre[0] = 112;
+                    StartFre[1] = 198;
                     break;
                 //915.750 - 927.750 MHz
                 case 0x07:
                     cBand = 0x04;
-                    MinFre = 1;
-                    Space = 25;
-                    Cnt = 4;
-                    MaxFre[0] = 114;
-                    MaxFre[1] = 102;
+                    StepUnit = 1;
+                    Cnt = 25;
+                    Space = 4;
+                    StartFre[0] = 114;
+                    StartFre[1] = 102;
                     break;
                 //913.000 - 917.000 MHz
                 case 0x08:
                     cBand = 0x04;
-                    MinFre = 1;
-                    Space = 9;
-                    Cnt = 4;
-                    MaxFre[0] = 114;
-                    MaxFre[1] = 32;
+                    StepUnit = 1;
+                    Cnt = 9;
+                    Space = 4;
+                    StartFre[0] = 114;
+                    StartFre[1] = 32;
                     break;
             }
-            if (Rfid.Reader.SetFrequency(cBand, MinFre, MaxFre, Space, Cnt, hopping) == true)
+            if (Rfid.Reader.SetFrequency(cBand, StepUnit, StartFre, Cnt, Space, hopping) == true)
             {
                 AddToShow(Resources.Resource1.txtSetFrequencySucceed);
                 //wait for the reader
                 Thread.Sleep(200);
                 //获取频率范围
-                if (Rfid.Reader.GetFrequency(curBand, curMaxFre1, MaxFre, curMaxFre2, curSpace, curCnt) == true)
+                if (Rfid.Reader.GetFrequency(curBand, curStepUnit, StartFre, curCnt, curSpace, curHopping) == true)
                 {
-                    int int_MaxFre = 0;
-                    int int_MinFre = 0;
-                    int int_Space = 0;
-                    int int_curFreM = 0;
-                    int int_curFreK = 0;
-                    int_MaxFre = MaxFre[0] * 8 + (MaxFre[1] >> 5);
-                    if (curMaxFre1[0] == 0)
+                    int int_StartFreM = 0;
+                    int int_StartFreK = 0;
+                    int int_Span = 0;
+                    int int_EndFreM = 0;
+                    int int_EndFreK = 0;
+                    int_StartFreM = StartFre[0] * 8 + (StartFre[1] >> 5);
+                    if (curStepUnit[0] == 0)
                     {
-                        int_MinFre = 50 * (int)(MaxFre[1] & 0x1F);
-                        int_Space = 50 * curSpace[0] * ((int)curMaxFre2[0] - 1);
+                        int_StartFreK = 50 * (StartFre[1] & 0x1F);
+                        int_Span = 50 * curSpace[0] * (curCnt[0] - 1);
                     }
                     else
                     {
-                        int_MinFre = 125 * (int)(MaxFre[1] & 0x1F);
-                        int_Space = 125 * curSpace[0] * ((int)curMaxFre2[0] - 1);
+                        int_StartFreK = 125 * (StartFre[1] & 0x1F);
+                        int_Span = 125 * curSpace[0] * (curCnt[0] - 1);
                     }
-                    int_curFreM = int_MaxFre + (int_MinFre + int_Space) / 1000;
-                    int_curFreK = (int_MinFre + int_Space) % 1000;
-                    String strFre = int_MaxFre.ToString() + "." + int_MinFre.ToString("000") + " - " + int_curFreM.ToString() + "." + int_curFreK.ToString("000") + " MHz";
+                    int_EndFreM = int_StartFreM + (int_StartFreK + int_Span) / 1000;
+                    int_EndFreK = (int_StartFreK + int_Span) % 1000;
+                    String strFre = int_StartFreM.ToString() + "." + int_StartFreK.ToString("000") + " - " + int_EndFreM.ToString() + "." + int_EndFreK.ToString("000") + " MHz";
                     AddToShow(Resources.Resource1.txtReadFrequencySucceed + strFre);
                 }
                 else

@@ -129,11 +129,11 @@ namespace UHF_Reader.Rfid
         }
 
         /// <summary>
-        /// stepSel 0 means 50 kHz sub-steps, else 125 kHz; start holds whole MHz (start[0] * 8 +
+        /// stepUnit 0 means 50 kHz sub-steps, else 125 kHz; start holds whole MHz (start[0] * 8 +
         /// (start[1] >> 5)) and sub-steps (start[1] &amp; 0x1F); count is the number of channels, step
         /// their spacing in sub-steps; hop 0 is random, 1 ascending, 2 descending.
         /// </summary>
-        public static bool GetFrequency(Byte[] band, Byte[] stepSel, Byte[] start, Byte[] count, Byte[] step, Byte[] hop)
+        public static bool GetFrequency(Byte[] band, Byte[] stepUnit, Byte[] start, Byte[] count, Byte[] step, Byte[] hop)
         {
             byte[] answer = Request(0x12, new byte[0], 7);
             if (answer == null)
@@ -141,7 +141,7 @@ namespace UHF_Reader.Rfid
                 return false;
             }
             band[0] = answer[0];
-            stepSel[0] = answer[1];
+            stepUnit[0] = answer[1];
             start[0] = answer[2];
             start[1] = answer[3];
             count[0] = answer[4];
@@ -150,9 +150,9 @@ namespace UHF_Reader.Rfid
             return true;
         }
 
-        public static bool SetFrequency(Byte band, Byte stepSel, Byte[] start, Byte count, Byte step, Byte hop)
+        public static bool SetFrequency(Byte band, Byte stepUnit, Byte[] start, Byte count, Byte step, Byte hop)
         {
-            return Request(0x13, new byte[] { band, stepSel, start[0], start[1], count, step, hop }, 0) != null;
+            return Request(0x13, new byte[] { band, stepUnit, start[0], start[1], count, step, hop }, 0) != null;
         }
 
         public static bool SetBeep(bool on)
