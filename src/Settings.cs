@@ -33,7 +33,7 @@ namespace UHF_Reader
             {
                 TbPower.Text = System.Convert.ToString(power[0]);
 	            // A value outside 5..30 puts the slider at the nearer end; TbPower keeps the value read.
-	            trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)power[0]));
+	            trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, power[0]));
                 AddTxt("读取功率成功, 功率为："+power[0] +"dBm");
             }
             else
@@ -134,7 +134,7 @@ namespace UHF_Reader
                     TbPower.Text = System.Convert.ToString(power[0]);
 	                // The slider shows the value read back from the device, not the value
 	                // requested.
-	                trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, (int)power[0]));
+	                trackBarPower.Value = Math.Max(trackBarPower.Minimum, Math.Min(trackBarPower.Maximum, power[0]));
                     AddTxt("读取功率成功, 功率为："+power[0] +"dBm");
                 }
                 else
@@ -162,9 +162,9 @@ namespace UHF_Reader
             }
             byte RF_Band = 4;
             byte[] RF_ST = new byte[2];
-	        byte RF_STP = 1;
+	        byte RF_FreOrChl = 1;
 	        byte RF_Count = 21;
-	        byte Param1 = 2;
+	        byte RF_STP = 2;
             byte[] band = new byte[1];
 
             byte[] paramFreOrChl = new byte[1];       //频道或频率参数
@@ -173,23 +173,23 @@ namespace UHF_Reader
             byte[] hop_q = new byte[1];               //是否采用随机跳频
 
             // Indexes 0-2 select a built-in band and send zeroed range fields. Indexes 3-8 use
-            // band 0x04 with an explicit start, step, channel count and Param1. These rows must
-            // stay in the same order as the CbFre items.
+            // band 0x04 with an explicit sub-step size, start, channel count and step. These
+            // rows must stay in the same order as the CbFre items.
             switch (index)
             {
-                case 0: RF_Band = 0x00; RF_STP = 0x00; RF_Count = 0x00; Param1 = 0x00; RF_ST[0] = 0x00; RF_ST[1] = 0x00; break;
-                case 1: RF_Band = 0x01; RF_STP = 0x00; RF_Count = 0x00; Param1 = 0x00; RF_ST[0] = 0x00; RF_ST[1] = 0x00; break;
-                case 2: RF_Band = 0x02; RF_STP = 0x00; RF_Count = 0x00; Param1 = 0x00; RF_ST[0] = 0x00; RF_ST[1] = 0x00; break;
+                case 0: RF_Band = 0x00; RF_FreOrChl = 0x00; RF_Count = 0x00; RF_STP = 0x00; RF_ST[0] = 0x00; RF_ST[1] = 0x00; break;
+                case 1: RF_Band = 0x01; RF_FreOrChl = 0x00; RF_Count = 0x00; RF_STP = 0x00; RF_ST[0] = 0x00; RF_ST[1] = 0x00; break;
+                case 2: RF_Band = 0x02; RF_FreOrChl = 0x00; RF_Count = 0x00; RF_STP = 0x00; RF_ST[0] = 0x00; RF_ST[1] = 0x00; break;
 
-                case 3: RF_Band = 0x04; RF_STP = 0x01; RF_Count = 0x33; Param1 = 0x04; RF_ST[0] = 0x70; RF_ST[1] = 0xC6; break;
-                case 4: RF_Band = 0x04; RF_STP = 0x01; RF_Count = 0x0B; Param1 = 0x04; RF_ST[0] = 0x73; RF_ST[1] = 0x46; break;
-                case 5: RF_Band = 0x04; RF_STP = 0x00; RF_Count = 0x07; Param1 = 0x0C; RF_ST[0] = 0x72; RF_ST[1] = 0xA6; break;
-                case 6: RF_Band = 0x04; RF_STP = 0x01; RF_Count = 0x09; Param1 = 0x04; RF_ST[0] = 0x70; RF_ST[1] = 0xC6; break;
-                case 7: RF_Band = 0x04; RF_STP = 0x01; RF_Count = 0x19; Param1 = 0x04; RF_ST[0] = 0x72; RF_ST[1] = 0x66; break;
-                case 8: RF_Band = 0x04; RF_STP = 0x01; RF_Count = 0x09; Param1 = 0x04; RF_ST[0] = 0x72; RF_ST[1] = 0x20; break;
+                case 3: RF_Band = 0x04; RF_FreOrChl = 0x01; RF_Count = 0x33; RF_STP = 0x04; RF_ST[0] = 0x70; RF_ST[1] = 0xC6; break;
+                case 4: RF_Band = 0x04; RF_FreOrChl = 0x01; RF_Count = 0x0B; RF_STP = 0x04; RF_ST[0] = 0x73; RF_ST[1] = 0x46; break;
+                case 5: RF_Band = 0x04; RF_FreOrChl = 0x00; RF_Count = 0x07; RF_STP = 0x0C; RF_ST[0] = 0x72; RF_ST[1] = 0xA6; break;
+                case 6: RF_Band = 0x04; RF_FreOrChl = 0x01; RF_Count = 0x09; RF_STP = 0x04; RF_ST[0] = 0x70; RF_ST[1] = 0xC6; break;
+                case 7: RF_Band = 0x04; RF_FreOrChl = 0x01; RF_Count = 0x19; RF_STP = 0x04; RF_ST[0] = 0x72; RF_ST[1] = 0x66; break;
+                case 8: RF_Band = 0x04; RF_FreOrChl = 0x01; RF_Count = 0x09; RF_STP = 0x04; RF_ST[0] = 0x72; RF_ST[1] = 0x20; break;
             }
 
-            if (Reader.SetFrequency((byte)RF_Band,(byte)RF_STP,RF_ST,(byte)RF_Count,(byte)Param1,(byte)hop))    //设置频率
+            if (Reader.SetFrequency(RF_Band,RF_FreOrChl,RF_ST,RF_Count,RF_STP,hop))    //设置频率
             {
                 AddTxt("设置频率成功");
 
