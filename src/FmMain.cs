@@ -88,7 +88,7 @@ namespace UHF_Reader
         {
             for (int index = 0; index < count; index++)
             {
-                cbBoxPorts.Items.Add((Object)portNames[index]);
+                cbBoxPorts.Items.Add(portNames[index]);
             }
         }
 

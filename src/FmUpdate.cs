@@ -63,7 +63,7 @@ namespace UHF_Reader
             {
                 Reader.Disconnect();
             }
-            string path = tbBin.Text.ToString().Trim();
+            string path = tbBin.Text.Trim();
             if (path.Length == 0)
             {
                 MessageBox.Show(Resources.Resource1.txtChooseBinFile);
@@ -217,7 +217,7 @@ namespace UHF_Reader
                     {
                         for (int index = 0; index < validNumbers; index++)
                         {
-                            cbBoxDevices.Items.Add((Object)portNames[index]);
+                            cbBoxDevices.Items.Add(portNames[index]);
                         }
                     }
                 }
@@ -228,7 +228,7 @@ namespace UHF_Reader
                     {
                         for (int index = 0; index < validNumbers; index++)
                         {
-                            cbBoxDevices.Items.Add((Object)selectedPortNames[index]);
+                            cbBoxDevices.Items.Add(selectedPortNames[index]);
                         }
                     }
 
