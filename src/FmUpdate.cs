@@ -85,9 +85,9 @@ namespace UHF_Reader
             PBUpdate.Value = 0;
             PBUpdate.Refresh();
 
-            // The same 4-byte buffer given to StarUpdate is then sent with SendRN.
+            // The same 4-byte buffer given to StartUpdate is then sent with SendRN.
             byte[] rn = new byte[4];
-            if (!Reader.StarUpdate(port, rn))
+            if (!Reader.StartUpdate(port, rn))
             {
                 MessageBox.Show(Resources.Resource1.txtSendUpdateInformFail);
                 return;
@@ -141,7 +141,7 @@ namespace UHF_Reader
 
             //传送文件长度
             Thread.Sleep(500);
-            if (!Reader.StarTrans(FileLen))
+            if (!Reader.StartTrans(FileLen))
             {
                 fread.Close();
                 fsRead.Close();

@@ -169,7 +169,7 @@ namespace UHF_Reader.Rfid
         /// Opens the port and asks the reader to enter update mode; it answers a 4-byte random
         /// number that SendRN must return.
         /// </summary>
-        public static bool StarUpdate(string port, byte[] rn)
+        public static bool StartUpdate(string port, byte[] rn)
         {
             if (!Open(port))
             {
@@ -192,7 +192,7 @@ namespace UHF_Reader.Rfid
         /// <summary>
         /// length is the image length as 4 big-endian bytes.
         /// </summary>
-        public static bool StarTrans(byte[] length)
+        public static bool StartTrans(byte[] length)
         {
             return Request(0x22, length, 0) != null;
         }
