@@ -43,12 +43,27 @@ namespace UHF_Reader.Tests
             Ui.WaitFor(() => Printed("reader ready"));
         }
 
-        /// <summary>True once the stand-in has printed a line starting with text.</summary>
+        /// <summary>
+        /// True once the stand-in has printed a line starting with text. Its lines come in on
+        /// another thread, so one written just before an answer is waited for up to a second.
+        /// </summary>
         public bool Printed(string text)
         {
-            lock (lines)
+            Stopwatch watch = Stopwatch.StartNew();
+            while (true)
             {
-                return lines.Exists(line => line.StartsWith(text));
+                lock (lines)
+                {
+                    if (lines.Exists(line => line.StartsWith(text)))
+                    {
+                        return true;
+                    }
+                }
+                if (watch.ElapsedMilliseconds > 1000)
+                {
+                    return false;
+                }
+                Thread.Sleep(20);
             }
         }
 
